@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+using Microsoft.Practices.CompositeUI.Configuration;
+using Microsoft.Practices.CompositeUI;
+
+namespace Microsoft.Practices.SmartClient.Library.Services
+{
+    /// <summary>
+    /// Module info that carries the names of the modules it depends on.
+    /// </summary>
+    public class DependentModuleInfo : ModuleInfo, IDependentModuleInfo
+    {
+        private List<string> _dependencies = new List<string>();
+        private string _name;
+
+        public DependentModuleInfo()
+        {
+
+        }
+
+        public DependentModuleInfo(string assemblyFilename)
+            : base(assemblyFilename)
+        {
+        }
+
+        public List<string> Dependencies
+        {
+            // Returns the live list, so callers add dependencies by changing it directly.
+            get { return _dependencies; }
+        }
+
+        IList<string> IDependentModuleInfo.Dependencies
+        {
+            get
+            {
+                return Dependencies;
+            }
+        }
+
+        public string Name
+        {
+            get
+            {
+                return _name;
+            }
+        }
+
+        /// <summary>
+        /// Name has no setter. It can only be assigned through this method.
+        /// </summary>
+        public void SetName(string name)
+        {
+            _name = name;
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System.Xml.Serialization;
+using System.Xml;
+using System.Reflection;
+using System.IO;
+
+namespace Microsoft.Practices.SmartClient.Library {
+    internal static class XmlValidationHelper {
+        /// <summary>
+        /// Deserializes the xml into TRootElement through the reader built by GetValidatingReader.
+        /// The reader is disposed once deserialization ends.
+        /// </summary>
+        public static TRootElement DeserializeXml<TRootElement>(string xml, string xsdResourceName, string schemaUri) {
+            XmlSerializer ser = new XmlSerializer(typeof(TRootElement));
+            using (XmlReader reader = GetValidatingReader(xml, xsdResourceName, schemaUri)) {
+                return (TRootElement)ser.Deserialize(reader);
+            }
+        }
+
+        /// <summary>
+        /// The resource name gets the assembly namespace as a prefix: "ModuleList.xsd" becomes
+        /// "Vallevan.Practices.CompositeUI.ModuleList.xsd". The caller owns the returned reader.
+        /// </summary>
+        public static XmlReader GetValidatingReader(string xml, string xsdResourceName, string schemaUri) {
+            Stream xsdStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(string.Format("Vallevan.Practices.CompositeUI.{0}", xsdResourceName));
+            XmlTextReader rdr = new XmlTextReader(xsdStream);
+            xsdStream.Dispose();
+            XmlReaderSettings settings = new XmlReaderSettings();
+            settings.Schemas.Add(schemaUri, rdr);
+            StringReader stringReader = new StringReader(xml);
+            XmlReader reader = XmlReader.Create(stringReader, settings);
+            return reader;
+        }
+    }
+}

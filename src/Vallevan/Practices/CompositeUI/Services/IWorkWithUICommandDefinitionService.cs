@@ -1,0 +1,10 @@
+namespace Vallevan.Practices.CompositeUI.Services
+{
+    /// <summary>
+    /// Exposes the adapter that turns command definitions into UI elements.
+    /// </summary>
+    public interface IWorkWithUICommandDefinitionService
+    {
+        IUICommandDefinitionAdapterService UICommandDefinitionAdapterService { get; }
+    }
+}
