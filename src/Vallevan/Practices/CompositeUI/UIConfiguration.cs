@@ -14,13 +14,13 @@ namespace Vallevan.Practices.CompositeUI
 	public partial class BusinessComponentProject
 	{
 
-		private UICommandDefinition[] uICommandDefinitionsField;
+		private UICommandDefinitionElement[] uICommandDefinitionsField;
 
 		private BusinessComponent[] businessComponentField;
 
 		/// <remarks/>
 		[System.Xml.Serialization.XmlArrayItemAttribute("UICommandDefinition", IsNullable = false)]
-		public UICommandDefinition[] UICommandDefinitions
+		public UICommandDefinitionElement[] UICommandDefinitions
 		{
 			get
 			{
@@ -52,7 +52,7 @@ namespace Vallevan.Practices.CompositeUI
 	[System.SerializableAttribute()]
 	[System.Diagnostics.DebuggerStepThroughAttribute()]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
-	public partial class UICommandDefinition
+	public partial class UICommandDefinitionElement
 	{
 
 		private string commandNameField;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Resources;
 using Vallevan.Practices.CompositeUI.Commands;
-using Vallevan.Practices.CompositeUI.Properties;
 
 namespace Vallevan.Practices.CompositeUI.Constants
 {
@@ -78,6 +77,9 @@ namespace Vallevan.Practices.CompositeUI.Constants
             m_StandardCommandDefinitions.Add("New", new UICommandDefinition("New", Vallevan.Resources.Resources.captionNew, "{0}", 2, false, true, VallevanMode.Update));
             m_StandardCommandDefinitions.Add("View", new UICommandDefinition("View", Vallevan.Resources.Resources.captionView, "{0}", 4, false, true, VallevanMode.Update));
 
+            m_StandardCommandDefinitions.Add("Insert", new UICommandDefinition("Insert", Vallevan.Resources.Resources.toolInsert, "{0}.Tasks", 2, null));
+            m_StandardCommandDefinitions.Add("Update", new UICommandDefinition("Update", Vallevan.Resources.Resources.toolUpdate, "{0}.Tasks", 4, null));
+            m_StandardCommandDefinitions.Add("Delete", new UICommandDefinition("Delete", Vallevan.Resources.Resources.toolDelete, "{0}.Tasks", 1, null));
             m_StandardCommandDefinitions.Add("Display", new UICommandDefinition("Display", Vallevan.Resources.Resources.captionView, "{0}.Tasks", 12, null));
             m_StandardCommandDefinitions.Add("Refresh", new UICommandDefinition("Refresh", Vallevan.Resources.Resources.toolRefresh, "{0}.Tasks", 3, System.Windows.Forms.Keys.F5));
             m_StandardCommandDefinitions.Add("Select", new UICommandDefinition("Select", Vallevan.Resources.Resources.toolSelect, "{0}.Tasks", 4, System.Windows.Forms.Keys.Enter));

@@ -1,6 +1,5 @@
 using Microsoft.Practices.CompositeUI;
 using Vallevan.Practices.CompositeUI.WorkItems;
-using Vallevan.Practices.CompositeUI.Properties;
 using Vallevan.Practices.CompositeUI.Services;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using System.Data.SqlClient;

@@ -57,7 +57,14 @@ namespace Vallevan.Practices.CompositeUI.WorkItems
                 // to work.
                 if(m_CurrentRow == null)
                 {
-                    m_CurrentRow = this.DataSet.Tables[this.DataTableName].Rows.Find(this.DataRowKey);
+                    // Find takes the key values in primary-key column order.
+                    DataTable table = this.DataSet.Tables[this.DataTableName];
+                    object[] keyValues = new object[table.PrimaryKey.Length];
+                    for (int i = 0; i < keyValues.Length; i++)
+                    {
+                        keyValues[i] = this.DataRowKey[table.PrimaryKey[i].ColumnName];
+                    }
+                    m_CurrentRow = table.Rows.Find(keyValues);
                 }
                 return m_CurrentRow;
             }

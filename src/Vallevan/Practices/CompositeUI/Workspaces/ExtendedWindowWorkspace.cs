@@ -12,7 +12,7 @@ namespace Vallevan.Practices.CompositeUI.Workspaces {
     /// The form is either a plain WindowForm or the IModalForm given in the info.
     /// </summary>
     public class ExtendedWindowWorkspace
-        : Workspace<Control, ExtendedWindowSmartPartInfo> {
+        : Workspace<Control, CompositeUI.ExtendedWindowSmartPartInfo> {
         /// <summary>
         /// Keyed by the smart part itself, so a control that is shown again reuses its existing
         /// form.
@@ -54,14 +54,14 @@ namespace Vallevan.Practices.CompositeUI.Workspaces {
         /// <summary>
         /// Override point for callers that build forms their own way.
         /// </summary>
-        protected virtual Form GetOrCreateForm(Control control, ExtendedWindowSmartPartInfo smartPartInfo) {
+        protected virtual Form GetOrCreateForm(Control control, CompositeUI.ExtendedWindowSmartPartInfo smartPartInfo) {
             
             
             
             return GetOrCreateWindowsForm(control, smartPartInfo);
         }
 
-        private Form GetOrCreateWindowsForm(Control control, ExtendedWindowSmartPartInfo smartPartInfo) {
+        private Form GetOrCreateWindowsForm(Control control, CompositeUI.ExtendedWindowSmartPartInfo smartPartInfo) {
             Form form;
             // A form already in the map wins. Otherwise a null View gives a plain WindowForm, and
             // a non-null View is used as the host.
@@ -77,7 +77,7 @@ namespace Vallevan.Practices.CompositeUI.Workspaces {
             return form;
         }
 
-        private Form GetExtendedWindowsForm(Control control, ExtendedWindowSmartPartInfo smartPartInfo) {
+        private Form GetExtendedWindowsForm(Control control, CompositeUI.ExtendedWindowSmartPartInfo smartPartInfo) {
             // The view is cast to Form below, so any IModalForm used here must derive from Form.
             IModalForm form = smartPartInfo.View;
 
@@ -118,7 +118,7 @@ namespace Vallevan.Practices.CompositeUI.Workspaces {
             return formControl;
         }
 
-        private Form GetStandardWindowsForm(Control control, ExtendedWindowSmartPartInfo smartPartInfo) {
+        private Form GetStandardWindowsForm(Control control, CompositeUI.ExtendedWindowSmartPartInfo smartPartInfo) {
             WindowForm form = new WindowForm();
             windowDictionary.Add(control, form);
 
@@ -149,8 +149,8 @@ namespace Vallevan.Practices.CompositeUI.Workspaces {
         /// A Width or Height of 0 keeps the form's current size. The other settings are copied as
         /// they are.
         /// </summary>
-        protected void SetWindowProperties(Form form, ExtendedWindowSmartPartInfo info) {
-            form.Text = ((SmartPartInfo)info).Title;
+        protected void SetWindowProperties(Form form, CompositeUI.ExtendedWindowSmartPartInfo info) {
+            form.Text = info.Title;
             form.Width = info.Width != 0 ? info.Width : form.Width;
             form.Height = info.Height != 0 ? info.Height : form.Height;
             form.ControlBox = info.ControlBox;
@@ -161,7 +161,7 @@ namespace Vallevan.Practices.CompositeUI.Workspaces {
             form.StartPosition = info.StartPosition;
         }
 
-        protected static void SetWindowLocation(Form form, ExtendedWindowSmartPartInfo info) {
+        protected static void SetWindowLocation(Form form, CompositeUI.ExtendedWindowSmartPartInfo info) {
             form.Location = info.Location;
         }
 
@@ -230,7 +230,7 @@ namespace Vallevan.Practices.CompositeUI.Workspaces {
                 windowDictionary.Remove(spcontrol);
         }
 
-        private void ShowForm(Form form, ExtendedWindowSmartPartInfo smartPartInfo)
+        private void ShowForm(Form form, CompositeUI.ExtendedWindowSmartPartInfo smartPartInfo)
         {
             SetWindowProperties(form, smartPartInfo);
 
@@ -269,14 +269,14 @@ namespace Vallevan.Practices.CompositeUI.Workspaces {
             }
         }
 
-        protected override void OnApplySmartPartInfo(Control smartPart, ExtendedWindowSmartPartInfo smartPartInfo) {
+        protected override void OnApplySmartPartInfo(Control smartPart, CompositeUI.ExtendedWindowSmartPartInfo smartPartInfo) {
             // Throws KeyNotFoundException for a control that was never shown here.
             Form form = windowDictionary[smartPart];
             SetWindowProperties(form, smartPartInfo);
             SetWindowLocation(form, smartPartInfo);
         }
 
-        protected override void OnShow(Control smartPart, ExtendedWindowSmartPartInfo smartPartInfo) {
+        protected override void OnShow(Control smartPart, CompositeUI.ExtendedWindowSmartPartInfo smartPartInfo) {
             Form form = GetOrCreateForm(smartPart, smartPartInfo);
             smartPart.Show();
             // In modal mode this call blocks until the form closes.

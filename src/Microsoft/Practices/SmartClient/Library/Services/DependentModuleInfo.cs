@@ -22,6 +22,34 @@ namespace Microsoft.Practices.SmartClient.Library.Services
         {
         }
 
+        /// <summary>
+        /// The dependent module's name and dependencies, with its file of the given type.
+        /// </summary>
+        public DependentModuleInfo(DependentModule dependentModule, ModuleFileType fileType)
+            : this(fileType == ModuleFileType.Assembly ? dependentModule.AssemblyFile : dependentModule.DeploymentFile)
+        {
+            SetName(dependentModule.Name);
+            if (dependentModule.Dependencies != null)
+            {
+                _dependencies.AddRange(dependentModule.Dependencies);
+            }
+        }
+
+        string IModuleInfo.Assembly
+        {
+            get { return AssemblyFile; }
+        }
+
+        string IModuleInfo.FileName
+        {
+            get { return AssemblyFile; }
+        }
+
+        string IModuleInfo.ModuleType
+        {
+            get { return Type; }
+        }
+
         public List<string> Dependencies
         {
             // Returns the live list, so callers add dependencies by changing it directly.
