@@ -88,6 +88,8 @@ namespace Microsoft.Practices.CompositeUI
         public void Activate()
         {
             if (status == WorkItemStatus.Terminated) return;
+            bool changed = status != WorkItemStatus.Active;
+            status = WorkItemStatus.Active;
             if (parent != null)
             {
                 parent.Activate();
@@ -95,11 +97,7 @@ namespace Microsoft.Practices.CompositeUI
                 parent.activeChild = this;
                 if (previous != null && previous != this) previous.Deactivate();
             }
-            if (status != WorkItemStatus.Active)
-            {
-                status = WorkItemStatus.Active;
-                OnActivated();
-            }
+            if (changed) OnActivated();
         }
 
         private void Deactivate()

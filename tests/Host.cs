@@ -60,6 +60,7 @@ namespace Vallevan.Practices.CompositeUI.Tests
         public void Dispose()
         {
             Shell.Dispose();
+            Application.DoEvents();
         }
     }
 

@@ -21,17 +21,24 @@ namespace Microsoft.Practices.CompositeUI.WinForms
             container.IsMdiContainer = true;
         }
 
+        /// <summary>A smart part shown again keeps its child form.</summary>
         protected override void OnShow(Control smartPart, SmartPartInfo smartPartInfo)
         {
-            Form child = new Form();
+            Form child;
+            if (!children.TryGetValue(smartPart, out child))
+            {
+                children[smartPart] = child = new Form();
+                child.MdiParent = container;
+                smartPart.Dock = DockStyle.Fill;
+                child.Controls.Add(smartPart);
+                child.Activated += delegate { SetActiveSmartPart(smartPart); RaiseSmartPartActivated(smartPart); };
+                child.FormClosing += delegate(object sender, FormClosingEventArgs e)
+                {
+                    if (!e.Cancel) { children.Remove(smartPart); InnerSmartParts.Remove(smartPart); }
+                };
+                smartPart.Disposed += delegate { if (children.ContainsKey(smartPart)) CloseInternal(smartPart); };
+            }
             child.Text = smartPartInfo.Title;
-            child.MdiParent = container;
-            smartPart.Dock = DockStyle.Fill;
-            child.Controls.Add(smartPart);
-            children[smartPart] = child;
-            child.Activated += delegate { SetActiveSmartPart(smartPart); RaiseSmartPartActivated(smartPart); };
-            child.FormClosed += delegate { children.Remove(smartPart); InnerSmartParts.Remove(smartPart); };
-            smartPart.Disposed += delegate { if (children.ContainsKey(smartPart)) CloseInternal(smartPart); };
             child.Show();
             SetActiveSmartPart(smartPart);
             RaiseSmartPartActivated(smartPart);
