@@ -28,7 +28,8 @@ namespace Microsoft.Practices.CompositeUI
             this.parentCollection = parentCollection;
         }
 
-        public event EventHandler<DataEventArgs<TItem>> Added;
+        /// <summary>Hands on each added object with its name.</summary>
+        public event EventHandler<DataEventArgs<KeyValuePair<string, TItem>>> Added;
 
         public TItem Add(TItem item)
         {
@@ -37,9 +38,10 @@ namespace Microsoft.Practices.CompositeUI
 
         public TItem Add(TItem item, string name)
         {
-            items.Add(name ?? Guid.NewGuid().ToString(), item);
+            string key = name ?? Guid.NewGuid().ToString();
+            items.Add(key, item);
             workItem.BuildUp(item, name);
-            if (Added != null) Added(this, new DataEventArgs<TItem>(item));
+            if (Added != null) Added(this, new DataEventArgs<KeyValuePair<string, TItem>>(new KeyValuePair<string, TItem>(key, item)));
             return item;
         }
 

@@ -39,9 +39,9 @@ namespace Microsoft.Practices.CompositeUI
             Services = new ServiceCollection(this);
             UIExtensionSites = new UIExtensionSiteCollection(this);
             State = new State();
-            Workspaces.Added += delegate(object sender, DataEventArgs<IWorkspace> e)
+            Workspaces.Added += delegate(object sender, DataEventArgs<KeyValuePair<string, IWorkspace>> e)
             {
-                e.Data.SmartPartActivated += delegate(object s, WorkspaceEventArgs a) { ActivateHolder(a.SmartPart); };
+                e.Data.Value.SmartPartActivated += delegate(object s, WorkspaceEventArgs a) { ActivateHolder(a.SmartPart); };
             };
         }
 

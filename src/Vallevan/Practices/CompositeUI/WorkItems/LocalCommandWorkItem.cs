@@ -15,25 +15,18 @@ namespace Vallevan.Practices.CompositeUI.WorkItems
     {
         public LocalCommandWorkItem()
         {
-            Items.Added += delegate(object sender, DataEventArgs<object> e)
+            Items.Added += delegate(object sender, DataEventArgs<KeyValuePair<string, object>> e)
             {
                 foreach (KeyValuePair<string, Command> command in Commands)
                 {
-                    AddLocalHandlers(e.Data, command.Key, command.Value);
+                    AddLocalHandlers(e.Data.Value, command.Key, command.Value);
                 }
             };
-            Commands.Added += delegate(object sender, DataEventArgs<Command> e)
+            Commands.Added += delegate(object sender, DataEventArgs<KeyValuePair<string, Command>> e)
             {
-                foreach (KeyValuePair<string, Command> command in Commands)
+                foreach (KeyValuePair<string, object> item in Items)
                 {
-                    if (command.Value != e.Data)
-                    {
-                        continue;
-                    }
-                    foreach (KeyValuePair<string, object> item in Items)
-                    {
-                        AddLocalHandlers(item.Value, command.Key, command.Value);
-                    }
+                    AddLocalHandlers(item.Value, e.Data.Key, e.Data.Value);
                 }
             };
         }
