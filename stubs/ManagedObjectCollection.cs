@@ -36,8 +36,11 @@ namespace Microsoft.Practices.CompositeUI
             return Add(item, null);
         }
 
+        /// <summary>An object already held is not added again.</summary>
         public TItem Add(TItem item, string name)
         {
+            foreach (TItem held in items.Values)
+                if (ReferenceEquals(held, item)) return item;
             string key = name ?? Guid.NewGuid().ToString();
             items.Add(key, item);
             workItem.BuildUp(item, name);

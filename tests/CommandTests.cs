@@ -37,9 +37,9 @@ namespace Vallevan.Practices.CompositeUI.Tests
             container.Add(edit);
             container.Add(new UICommandDefinition[] {
                 new UICommandDefinition("Cut", "Cut", "Main.Edit", 0, null, "Read"),
-                new UICommandDefinition("Paste", "Paste", "Main.Edit", 0, null, "Read;!Admin"),
+                new UICommandDefinition("Paste", "Paste", "Main.Edit", 0, null, "Write; Read; !Admin"),
                 new UICommandDefinition("Secret", "Secret", "Main.Edit", 0, null, "Admin"),
-                new UICommandDefinition("Blocked", "Blocked", "Main.Edit", 0, null, "Read;!Write") });
+                new UICommandDefinition("Blocked", "Blocked", "Main.Edit", 0, null, "Read; !Write") });
             container.Add(new UICommandDefinition("Copy", "Copy", "Main.Edit", 0, null, ""), 0);
             container.Delete("Cut");
 
@@ -91,6 +91,7 @@ namespace Vallevan.Practices.CompositeUI.Tests
             Assert.Equal(new string[] { "Close", "DeleteInstance", "SaveAndClose", "SaveAndNew", "New", "View" }, Names(StandardCommandDefinitions.GetSimpleFormCommands("S")));
             Assert.Equal(new string[] { "Tasks", "Refresh", "Print", "Export", "ExportExcel" }, Names(StandardCommandDefinitions.GetDataProviderCommands("S")));
             Assert.Equal(new string[] { "SaveAndClose", "AddLine", "AddLineAndNew", "DeleteInstance" }, Names(StandardCommandDefinitions.GetSubLevelCommands("", "S")));
+            Assert.Equal(new string[] { "LinesSaveAndClose", "LinesAddLine", "LinesAddLineAndNew", "LinesDeleteInstance" }, Names(StandardCommandDefinitions.GetSubLevelCommands("Lines", "S")));
             Assert.Equal("Save and Close", new List<UICommandDefinition>(StandardCommandDefinitions.GetBasicFormCommands("S"))[0].Text);
         }
 
@@ -154,6 +155,7 @@ namespace Vallevan.Practices.CompositeUI.Tests
             LocalCommandWorkItem workItem = new WorkItem().Items.AddNew<LocalCommandWorkItem>();
             Command save = workItem.Commands.Add(new Command(), "Save");
             Handlers handlers = workItem.Items.AddNew<Handlers>();
+            workItem.Items.Add(handlers);
             Command saveAndClose = workItem.Commands.Add(new Command(), "SaveAndClose");
             workItem.Commands.Add(new Command(), "NotAHandler").Execute();
 

@@ -57,12 +57,13 @@ namespace Vallevan.Practices.CompositeUI.Tests
             DataRow inserted = store.Rows[store.Rows.Count - 1];
             Assert.Equal("Edsger", inserted["Name"]);
             Assert.Equal(rows + 1, store.Rows.Count);
-            controller.Delete(store.Rows[0]);
+            Assert.Equal(DialogResult.Cancel, controller.Delete(store.Rows[0]));
             DataRow updated = controller.Update(store.Rows[0]);
             Assert.Equal("Edsger", store.Rows[0]["Name"]);
             Assert.Equal(store.Rows[0]["Id"], updated["Id"]);
             controller.View(store.Rows[1]);
-            controller.Copy(store.Rows[1]);
+            Assert.Equal(DialogResult.Cancel, controller.Copy(store.Rows[1]));
+            Assert.Null(controller.Update(store.Rows[0]));
 
             Assert.Contains(GlobalCommandNames.SaveAndNew, commands[0]);
             Assert.Contains(GlobalCommandNames.DeleteInstance, commands[1]);
@@ -70,7 +71,7 @@ namespace Vallevan.Practices.CompositeUI.Tests
             Assert.Contains(GlobalCommandNames.Save, commands[2]);
             Assert.Equal(new string[] { GlobalCommandNames.Close }, commands[3]);
             Assert.Contains(GlobalCommandNames.SaveAndNew, commands[4]);
-            Assert.Equal(5, displayed.Count);
+            Assert.Equal(6, displayed.Count);
             Assert.All(host.FormWorkItems, delegate(WorkItem workItem) { Assert.Equal(WorkItemStatus.Terminated, workItem.Status); });
         }
 
@@ -210,13 +211,13 @@ namespace Vallevan.Practices.CompositeUI.Tests
             {
                 seen.Add(form.Controls[0].Controls[0]);
                 seen.Add(form.Text);
-                seen.Add(((ToolStripDropDownButton)((ToolStrip)form.MenuEntrySite).Items[0]).DropDownItems[0].Name);
+                seen.Add(string.Join(",", Host.ItemNames(((ToolStripDropDownButton)((ToolStrip)form.MenuEntrySite).Items[0]).DropDown)));
                 if (seen.Count == 3) form.DialogResult = DialogResult.OK;
                 else WindowTests.PressKey(form, Keys.Escape);
             };
 
             Assert.Same(row, list.ShowModal(true, null, null));
-            Assert.Null(list.ShowModal(false, "ByCustomer", row));
+            Assert.Null(list.ShowModal(true, "ByCustomer", row));
 
             Assert.Equal(new object[] { unfiltered, "Pick ", "Select", filtered, "Pick For 1 ", "Select" }, seen);
             Assert.Equal(WorkWithMode.SelectionList, unfiltered.Mode);
@@ -260,6 +261,8 @@ namespace Vallevan.Practices.CompositeUI.Tests
             DataRow row = CustomerDataSet.Store.Tables[0].Rows[1];
             Find<CustomerListController>(list).CurrentRow = row;
             Assert.Same(row, list.CurrentRow);
+            Find<CustomerListController>(list).CurrentRow = CustomerDataSet.Store.Tables[0].Rows[0];
+            Assert.Same(CustomerDataSet.Store.Tables[0].Rows[0], list.CurrentRow);
         }
     }
 }

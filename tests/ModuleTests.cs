@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Xml.Schema;
 using Microsoft.Practices.CompositeUI.Configuration;
 using Microsoft.Practices.SmartClient.Library;
 using Microsoft.Practices.SmartClient.Library.Services;
@@ -31,9 +33,11 @@ namespace Vallevan.Practices.CompositeUI.Tests
             IDependentModuleInfo sales = (IDependentModuleInfo)infos[4];
             Assert.Equal("Sales", sales.Name);
             Assert.Equal(new string[] { "Core" }, sales.Dependencies);
-            Assert.Equal("Sales.zip", sales.Assembly);
+            Assert.Equal("Sales.dll", sales.Assembly);
             Assert.Empty(((IDependentModuleInfo)infos[2]).Dependencies);
             Assert.IsNotType<DependentModuleInfo>(infos[0]);
+            InvalidOperationException refused = Assert.Throws<InvalidOperationException>(delegate { new SolutionProfileParser().Parse(xml.Replace("Name='Stock' ", "")); });
+            Assert.IsType<XmlSchemaValidationException>(refused.InnerException);
         }
 
         [Fact]

@@ -63,6 +63,8 @@ namespace Vallevan.Practices.CompositeUI.Tests
             Assert.Equal(321, form.Width);
             Assert.True(form.MaximizeBox);
             Assert.Equal(new Point(5, 6), form.Location);
+            Workspace.ApplySmartPartInfo(part, new SmartPartInfo("Notes", ""));
+            Assert.Equal("Notes", form.Text);
             Workspace.Close(part);
             Assert.Contains(part, Workspace.SmartParts);
             Workspace.Close(part);
@@ -138,6 +140,8 @@ namespace Vallevan.Practices.CompositeUI.Tests
 
             Workspace.Show(part, info);
             dialogInfo.Principal = principal;
+            Control stock = new Panel();
+            host.Root.Workspaces[GlobalWorkspaceNames.Main].Show(stock, new ValleVanSmartPartInfo() { Title = "Stock levels" });
 
             Form form = Workspace.Windows[part];
             Assert.Equal(new Size(400, 300), form.Size);
@@ -145,6 +149,7 @@ namespace Vallevan.Practices.CompositeUI.Tests
             Assert.Equal(FormStartPosition.Manual, form.StartPosition);
             Assert.Equal(new Point(10, 20), form.Location);
             Assert.Same(principal, workItem.Principal);
+            Assert.Equal("Stock levels", stock.FindForm().Text);
             Assert.Equal(390, new ValleVanSmartPartInfo() { Width = 400 }.ChildWidth);
         }
     }

@@ -308,11 +308,10 @@ namespace Vallevan.Practices.CompositeUI
         {
             foreach(string permissionName in permissionNameList.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
             {
-                // The check trims but Substring(1) does not, so leading spaces before "!" stay in
-                // the permission name.
+                // Spaces around an entry are not part of the permission name.
                 if (permissionName.Trim().StartsWith("!"))
                 {
-                    if (authorizationService.Authorize(principal, permissionName.Substring(1)))
+                    if (authorizationService.Authorize(principal, permissionName.Trim().Substring(1)))
                     {
                         return false;
                     }
@@ -320,7 +319,7 @@ namespace Vallevan.Practices.CompositeUI
                 }
                 else
                 {
-                    if (!authorizationService.Authorize(principal, permissionName))
+                    if (!authorizationService.Authorize(principal, permissionName.Trim()))
                     {
                         return false;
                     }

@@ -12,7 +12,6 @@ namespace Vallevan.Practices.CompositeUI
 	/// </summary>
 	public class WindowSmartPartInfo : SmartPartInfo
 	{
-		string title;
 		int height;
 		int width;
 		/// <summary>
@@ -32,8 +31,8 @@ namespace Vallevan.Practices.CompositeUI
 
 		public string Title
 		{
-			get { return title; }
-			set { title = value; }
+			get { return base.Title; }
+			set { base.Title = value; }
 		}
 
 		public int Height

@@ -26,6 +26,7 @@ namespace Microsoft.Practices.SmartClient.Library {
             xsdStream.Dispose();
             XmlReaderSettings settings = new XmlReaderSettings();
             settings.Schemas.Add(schemaUri, rdr);
+            settings.ValidationType = ValidationType.Schema;
             StringReader stringReader = new StringReader(xml);
             XmlReader reader = XmlReader.Create(stringReader, settings);
             return reader;

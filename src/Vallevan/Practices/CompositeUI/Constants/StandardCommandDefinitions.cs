@@ -143,16 +143,21 @@ namespace Vallevan.Practices.CompositeUI.Constants
 
         public static IEnumerable<UICommandDefinition> GetSubLevelCommands(string levelName, string site)
         {
-            // Each key is levelName followed by a standard name, so "Lines" looks up
-            // "LinesSaveAndClose", "LinesAddLine" and so on.
+            // Each copy of a standard definition is named levelName followed by its standard name,
+            // so "Lines" gives "LinesSaveAndClose", "LinesAddLine" and so on.
             string[] names = new string[] {
-                levelName + "SaveAndClose",
-                levelName + "AddLine",
-                levelName + "AddLineAndNew",
-                levelName + "DeleteInstance",
+                "SaveAndClose",
+                "AddLine",
+                "AddLineAndNew",
+                "DeleteInstance",
             };
 
-            return StandardCommandDefinitions.GetCommandDefinitions(site, names);
+            List<UICommandDefinition> commands = new List<UICommandDefinition>(StandardCommandDefinitions.GetCommandDefinitions(site, names));
+            foreach (UICommandDefinition cmd in commands)
+            {
+                cmd.Name = levelName + cmd.Name;
+            }
+            return commands;
         }
     }
 }

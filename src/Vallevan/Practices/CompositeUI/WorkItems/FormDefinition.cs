@@ -71,9 +71,7 @@ namespace Vallevan.Practices.CompositeUI.WorkItems
         {
             // Events fire before the control is initialized and shown.
             RaiseEvents();
-            ShowInWorkspace(mode, foreignKeys, isCopy, true);
-            // Always returns OK; the dialog result from the workspace is discarded.
-            return DialogResult.OK;
+            return ShowInWorkspace(mode, foreignKeys, isCopy, true);
         }
 
         private DialogResult ShowInWorkspace(VallevanMode mode, DataRow foreignKeys, bool isCopy, bool modal)

@@ -124,10 +124,11 @@ namespace Vallevan.Practices.CompositeUI.WorkItems
         /// <returns></returns>
         public DataRow ShowModal(bool select, string fillMethod, DataRow fillByRow)
         {
-            if (select)
+            if (select && !m_SelectAdded)
             {
-                // Inserted at position 0 so that "Select" is the first command. Each call with
-                // select set adds another entry, because nothing removes it afterwards.
+                // Inserted at position 0 so that "Select" is the first command. It is added once
+                // per work item and stays for later calls.
+                m_SelectAdded = true;
                 this.m_MenuEntryContainer.Add(new UICommandDefinition("Select", ResourceManager.GetString("toolSelect"), Site + ".Tasks", 4, null, ""), 0);
             }
 
@@ -260,6 +261,7 @@ namespace Vallevan.Practices.CompositeUI.WorkItems
 
         private System.Resources.ResourceManager m_ResourceManager;
 		private Control m_FilteredView;
+        private bool m_SelectAdded;
         #endregion
     }
 }

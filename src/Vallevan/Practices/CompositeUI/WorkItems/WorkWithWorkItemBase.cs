@@ -52,20 +52,16 @@ namespace Vallevan.Practices.CompositeUI.WorkItems
         {
             get
             {
-                // Cached after the first lookup. When it is not cached, it is found again by the
-                // key and table name kept in State; the table's primary key must be set for Find
-                // to work.
-                if(m_CurrentRow == null)
+                // Found again on each read by the key and table name kept in State, which the
+                // list's controller may change; the table's primary key must be set for Find
+                // to work. Find takes the key values in primary-key column order.
+                DataTable table = this.DataSet.Tables[this.DataTableName];
+                object[] keyValues = new object[table.PrimaryKey.Length];
+                for (int i = 0; i < keyValues.Length; i++)
                 {
-                    // Find takes the key values in primary-key column order.
-                    DataTable table = this.DataSet.Tables[this.DataTableName];
-                    object[] keyValues = new object[table.PrimaryKey.Length];
-                    for (int i = 0; i < keyValues.Length; i++)
-                    {
-                        keyValues[i] = this.DataRowKey[table.PrimaryKey[i].ColumnName];
-                    }
-                    m_CurrentRow = table.Rows.Find(keyValues);
+                    keyValues[i] = this.DataRowKey[table.PrimaryKey[i].ColumnName];
                 }
+                m_CurrentRow = table.Rows.Find(keyValues);
                 return m_CurrentRow;
             }
             set

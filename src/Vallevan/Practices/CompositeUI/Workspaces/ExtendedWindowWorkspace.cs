@@ -150,7 +150,7 @@ namespace Vallevan.Practices.CompositeUI.Workspaces {
         /// they are.
         /// </summary>
         protected void SetWindowProperties(Form form, CompositeUI.ExtendedWindowSmartPartInfo info) {
-            form.Text = info.Title;
+            form.Text = ((SmartPartInfo)info).Title;
             form.Width = info.Width != 0 ? info.Width : form.Width;
             form.Height = info.Height != 0 ? info.Height : form.Height;
             form.ControlBox = info.ControlBox;

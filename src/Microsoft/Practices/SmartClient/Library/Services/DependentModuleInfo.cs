@@ -11,6 +11,7 @@ namespace Microsoft.Practices.SmartClient.Library.Services
     {
         private List<string> _dependencies = new List<string>();
         private string _name;
+        private ModuleFileType _fileType;
 
         public DependentModuleInfo()
         {
@@ -23,11 +24,13 @@ namespace Microsoft.Practices.SmartClient.Library.Services
         }
 
         /// <summary>
-        /// The dependent module's name and dependencies, with its file of the given type.
+        /// The dependent module's name, dependencies and files, as an entry of the given file type.
         /// </summary>
         public DependentModuleInfo(DependentModule dependentModule, ModuleFileType fileType)
-            : this(fileType == ModuleFileType.Assembly ? dependentModule.AssemblyFile : dependentModule.DeploymentFile)
+            : this(dependentModule.AssemblyFile)
         {
+            DeploymentFile = dependentModule.DeploymentFile;
+            _fileType = fileType;
             SetName(dependentModule.Name);
             if (dependentModule.Dependencies != null)
             {
@@ -42,7 +45,8 @@ namespace Microsoft.Practices.SmartClient.Library.Services
 
         string IModuleInfo.FileName
         {
-            get { return AssemblyFile; }
+            // As in ModuleInfoWrapper: the Assembly type gives AssemblyFile, any other DeploymentFile.
+            get { return _fileType == ModuleFileType.Assembly ? AssemblyFile : DeploymentFile; }
         }
 
         string IModuleInfo.ModuleType
