@@ -39,8 +39,7 @@ namespace Microsoft.Practices.CompositeUI
         /// <summary>An object already held is not added again.</summary>
         public TItem Add(TItem item, string name)
         {
-            foreach (TItem held in items.Values)
-                if (ReferenceEquals(held, item)) return item;
+            if (KeyOf(item) != null) return item;
             string key = name ?? Guid.NewGuid().ToString();
             items.Add(key, item);
             workItem.BuildUp(item, name);
@@ -55,14 +54,16 @@ namespace Microsoft.Practices.CompositeUI
 
         public void Remove(TItem item)
         {
+            string key = KeyOf(item);
+            if (key != null) items.Remove(key);
+        }
+
+        /// <summary>The name the object itself is held under, or null.</summary>
+        private string KeyOf(TItem item)
+        {
             foreach (KeyValuePair<string, TItem> pair in items)
-            {
-                if (ReferenceEquals(pair.Value, item))
-                {
-                    items.Remove(pair.Key);
-                    return;
-                }
-            }
+                if (ReferenceEquals(pair.Value, item)) return pair.Key;
+            return null;
         }
 
         public TItem this[string name]
