@@ -61,8 +61,7 @@ namespace Vallevan.Practices.CompositeUI.WorkItems
                 {
                     keyValues[i] = this.DataRowKey[table.PrimaryKey[i].ColumnName];
                 }
-                m_CurrentRow = table.Rows.Find(keyValues);
-                return m_CurrentRow;
+                return table.Rows.Find(keyValues);
             }
             set
             {
