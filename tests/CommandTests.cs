@@ -40,10 +40,10 @@ namespace Vallevan.Practices.CompositeUI.Tests
                 new UICommandDefinition("Paste", "Paste", "Main.Edit", 0, null, "Write; Read; !Admin"),
                 new UICommandDefinition("Secret", "Secret", "Main.Edit", 0, null, "Admin"),
                 new UICommandDefinition("Blocked", "Blocked", "Main.Edit", 0, null, "Read; !Write") });
-            container.Add(new UICommandDefinition("Copy", "Copy", "Main.Edit", 0, null, ""), 0);
+            container.Add(new UICommandDefinition[] { new UICommandDefinition("Copy", "Copy", "Main.Edit", 0, null, ""), new UICommandDefinition("Undo", "Undo", "Main.Edit", 0, null, "") }, 0);
             container.Delete("Cut");
 
-            Assert.Equal(new string[] { "Edit", "Copy", "Paste" }, Names(container));
+            Assert.Equal(new string[] { "Edit", "Copy", "Undo", "Paste" }, Names(container));
             foreach (UICommandDefinition definition in container)
             {
                 if (definition != edit) Assert.Same(edit, definition.Parent);
@@ -58,6 +58,11 @@ namespace Vallevan.Practices.CompositeUI.Tests
             container.Add(new UICommandDefinition("Sub", "Sub", "Main.Tools", false, true));
             container.Add(new UICommandDefinition("Deep", "Deep", "Main.Tools.Sub", 0, null, ""));
             container.Add(new UICommandDefinition("Empty", "Empty", "Main", false, true));
+            container.Add(new UICommandDefinition("Gone", "Gone", "Main.Empty", false, true));
+            container.Add(new UICommandDefinition("Lost", "Lost", "Main.Empty.Gone", 0, null, ""));
+            container.Add(new UICommandDefinition("Admin", "Admin", "Main", false, true) { PermissionName = "Admin" });
+            container.Add(new UICommandDefinition("Purge", "Purge", "Main.Admin", 0, null, ""));
+            container.Delete("Gone");
 
             Assert.Equal(new string[] { "Tools", "Sub", "Deep" }, Names(container));
         }

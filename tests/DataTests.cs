@@ -47,6 +47,20 @@ namespace Vallevan.Practices.CompositeUI.Tests
             byGuid.Columns.Add("Key", typeof(char));
             byGuid.PrimaryKey = new DataColumn[] { byGuid.Columns[0] };
             Assert.Throws<ArgumentException>(delegate { DataSetUtil.GetSubTreeDataView(byGuid.Rows.Add('a'), byGuid); });
+            DataTable rates = new DataTable();
+            rates.Columns.Add("Rate", typeof(decimal));
+            rates.PrimaryKey = new DataColumn[] { rates.Columns[0] };
+            rates.Rows.Add(2m);
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(1.5m, DataSetUtil.GetSubTreeDataView(rates.Rows.Add(1.5m), rates)[0]["Rate"]);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
@@ -83,6 +97,8 @@ namespace Vallevan.Practices.CompositeUI.Tests
             source.Tables["Order"].Columns["Customer"].ExtendedProperties["AddColumnName"] = "Client";
             source.Tables["Order"].Rows.Add(1, "A", "Ann", 9m, DateTime.Today);
             source.Tables["Line"].Rows.Add(1, "A", 1, "pen");
+            source.Tables["Order"].Rows.Add(3, "C", "Cy", 1m, DateTime.Today);
+            source.Tables["Line"].Rows.Add(3, "C", 1, "ink");
             DataSet target = Orders();
             target.Tables["Order"].Rows.Add(2, "B", "Old", 0m, null);
 
@@ -93,6 +109,7 @@ namespace Vallevan.Practices.CompositeUI.Tests
             Assert.Equal(1, target.Tables["Order"].Rows.Count);
             Assert.Equal(new object[] { 2, "B", "Ann", 9m, DBNull.Value }, root.ItemArray);
             Assert.Equal(new object[] { 2, "B", 1, "pen" }, target.Tables["Line"].Rows[0].ItemArray);
+            Assert.Equal(1, target.Tables["Line"].Rows.Count);
             Assert.Equal("Client", target.Tables["Order"].Columns["Customer"].ExtendedProperties["AddColumnName"]);
         }
 

@@ -225,6 +225,20 @@ namespace Vallevan.Practices.CompositeUI.Tests
             Assert.Same(row, filtered.ByRow);
         }
 
+        /// <summary>How many handlers the control's ControlRemoved event holds.</summary>
+        private static int ControlRemovedHandlers(Control control)
+        {
+            System.Reflection.BindingFlags nonPublic = System.Reflection.BindingFlags.NonPublic;
+            foreach (System.Reflection.FieldInfo field in typeof(Control).GetFields(System.Reflection.BindingFlags.Static | nonPublic))
+            {
+                if (!field.Name.Contains("ControlRemoved")) continue;
+                System.ComponentModel.EventHandlerList events = (System.ComponentModel.EventHandlerList)typeof(System.ComponentModel.Component).GetProperty("Events", System.Reflection.BindingFlags.Instance | nonPublic).GetValue(control, null);
+                Delegate handlers = events[field.GetValue(null)];
+                return handlers == null ? 0 : handlers.GetInvocationList().Length;
+            }
+            return -1;
+        }
+
         public class ProviderView : UserControl, ISmartPartInfoProvider
         {
             public ISmartPartInfo GetSmartPartInfo(Type smartPartInfoType) { return new SmartPartInfo("Provider", ""); }
@@ -257,6 +271,7 @@ namespace Vallevan.Practices.CompositeUI.Tests
             ((Control)new List<KeyValuePair<string, object>>(provider.SmartParts)[0].Value).FindForm().Close();
             Assert.Equal(WorkItemStatus.Terminated, provider.Status);
             Assert.Equal(WorkItemStatus.Active, list.Status);
+            Assert.Equal(1, ControlRemovedHandlers(list.View.FindForm().Parent));
 
             DataRow row = CustomerDataSet.Store.Tables[0].Rows[1];
             Find<CustomerListController>(list).CurrentRow = row;

@@ -79,7 +79,8 @@ namespace Vallevan.Practices.CompositeUI
             }
             else if (IsNumeric(column.DataType) || column.DataType == typeof(System.Boolean))
             {
-                return row[column].ToString();
+                // The filter syntax reads numbers with a point, whatever the current culture.
+                return Convert.ToString(row[column], System.Globalization.CultureInfo.InvariantCulture);
             }
             else
             {
@@ -300,19 +301,24 @@ namespace Vallevan.Practices.CompositeUI
                 }
                 rootToRow[column.ColumnName] = rootRow[column.ColumnName];
             }
-            CopySubLevelsRows(rootTable, rootKeys, dsTo, rootToRow);
+            CopySubLevelsRows(rootTable, new DataRow[] { rootRow }, rootKeys, dsTo, rootToRow);
         }
 
         /// <summary>
-        /// Walks child relations depth first. Every child row is appended to the matching table in
-        /// dsTo by table name, and existing child rows there are kept.
+        /// Walks child relations depth first. Every child row of parentRows is appended to the
+        /// matching table in dsTo by table name, and existing child rows there are kept.
         /// </summary>
-        private static void CopySubLevelsRows(DataTable rootTable, ArrayList rootKeys, DataSet dsTo, DataRow rootToRow)
+        private static void CopySubLevelsRows(DataTable rootTable, IEnumerable<DataRow> parentRows, ArrayList rootKeys, DataSet dsTo, DataRow rootToRow)
         {
             foreach (DataRelation relation in rootTable.ChildRelations)
             {
                 DataTable childTable = relation.ChildTable;
-                foreach (DataRow childRow in childTable.Rows)
+                List<DataRow> childRows = new List<DataRow>();
+                foreach (DataRow parentRow in parentRows)
+                {
+                    childRows.AddRange(parentRow.GetChildRows(relation));
+                }
+                foreach (DataRow childRow in childRows)
                 {
                     DataRow rootToChildRow = dsTo.Tables[childTable.TableName].NewRow();
                     foreach (DataColumn column in childTable.Columns)
@@ -332,7 +338,7 @@ namespace Vallevan.Practices.CompositeUI
                 }
                 // A table reached through more than one relation is visited once per relation, and
                 // its rows are copied each time.
-                CopySubLevelsRows(childTable, rootKeys, dsTo, rootToRow);
+                CopySubLevelsRows(childTable, childRows, rootKeys, dsTo, rootToRow);
             }
         }
 

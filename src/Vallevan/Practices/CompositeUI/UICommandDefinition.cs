@@ -311,8 +311,7 @@ namespace Vallevan.Practices.CompositeUI
             }
             set
             {
-                // The setter ignores value, so assigning false never clears the flag.
-                this.m_HasFolderChild = true;
+                this.m_HasFolderChild = value;
             }
         }
 

@@ -92,6 +92,8 @@ namespace Vallevan.Practices.CompositeUI
             foreach (UICommandDefinition uiCommandDefinition in uiCommandDefinitionEnumerable)
             {
                 AddDefinitionToDictionary(uiCommandDefinition, position);
+                // The next definition goes after this one, so the group keeps its order.
+                position++;
             }
             // The source enumerable is recorded here but never read in the shown code.
             m_EnumerableList.Add(uiCommandDefinitionEnumerable);
@@ -179,6 +181,11 @@ namespace Vallevan.Practices.CompositeUI
             foreach (string site in m_Sites.Keys)
             {
                 bool hasItemToProcess = false;
+                // A hidden folder hides its site's commands with it.
+                if (m_Sites[site] != null && !IsFolderVisible(m_Sites[site]))
+                {
+                    continue;
+                }
 
                 InnerEnumerable enumerable = new InnerEnumerable(m_UICommandDefinitionDictionary[site], m_DeletedList, AuthorizationService);
 
@@ -227,7 +234,7 @@ namespace Vallevan.Practices.CompositeUI
             {
                 if (child.IsFolder)
                 {
-                    visible = HasVisibleItems(child);
+                    visible = IsFolderVisible(child) && HasVisibleItems(child);
                     if (!visible)
                     {
                         continue;
@@ -239,6 +246,19 @@ namespace Vallevan.Practices.CompositeUI
             }
 
             return visible;
+        }
+
+        /// <summary>
+        /// A folder is shown only while neither it nor a folder above it is deleted or fails its
+        /// permission list.
+        /// </summary>
+        private bool IsFolderVisible(UICommandDefinition folder)
+        {
+            foreach (UICommandDefinition visible in new InnerEnumerable(new UICommandDefinition[] { folder }, m_DeletedList, AuthorizationService))
+            {
+                return visible.Parent == null || IsFolderVisible(visible.Parent);
+            }
+            return false;
         }
 
         private List<UICommandDefinition> GetChilds(UICommandDefinition cmd)

@@ -22,10 +22,11 @@ namespace Microsoft.Practices.SmartClient.Library {
         /// </summary>
         public static XmlReader GetValidatingReader(string xml, string xsdResourceName, string schemaUri) {
             Stream xsdStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(string.Format("Vallevan.Practices.CompositeUI.{0}", xsdResourceName));
-            XmlTextReader rdr = new XmlTextReader(xsdStream);
-            xsdStream.Dispose();
             XmlReaderSettings settings = new XmlReaderSettings();
-            settings.Schemas.Add(schemaUri, rdr);
+            using (XmlTextReader rdr = new XmlTextReader(xsdStream)) {
+                settings.Schemas.Add(schemaUri, rdr);
+            }
+            xsdStream.Dispose();
             settings.ValidationType = ValidationType.Schema;
             StringReader stringReader = new StringReader(xml);
             XmlReader reader = XmlReader.Create(stringReader, settings);

@@ -180,11 +180,17 @@ namespace Vallevan.Practices.CompositeUI.Controllers
         {
             // Captured before showing, because the modal form changes the active work item.
             WorkItem activeEditWorkItem = WinFormUtil.GetActiveWorkItem(this.WorkItem);
-            DialogResult result = workItem.RootForm.Show(vallevanMode, foreignKeys, isCopy);
-
-            // Terminated right after the modal form returns, so the caller cannot use the work
-            // item afterwards.
-            workItem.Terminate();
+            DialogResult result;
+            try
+            {
+                result = workItem.RootForm.Show(vallevanMode, foreignKeys, isCopy);
+            }
+            finally
+            {
+                // Terminated right after the modal form returns or throws, so the caller cannot
+                // use the work item afterwards.
+                workItem.Terminate();
+            }
 
             // Restores the work item that was active before, if there was one.
             if (activeEditWorkItem != null) activeEditWorkItem.Activate();

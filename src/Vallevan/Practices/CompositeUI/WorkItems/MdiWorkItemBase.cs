@@ -79,7 +79,8 @@ namespace Vallevan.Practices.CompositeUI.WorkItems
                 throw new InvalidOperationException("The view does not have an MDI client as a parent");
             }
             // Closing the MDI child directly removes it from the MdiClient, and this handler
-            // terminates the work item in that case too.
+            // terminates the work item in that case too. A later Show does not add it twice.
+            m_MdiSmartPart.Parent.ControlRemoved -= Parent_ControlRemoved;
             m_MdiSmartPart.Parent.ControlRemoved += Parent_ControlRemoved;
         }
 
@@ -107,6 +108,8 @@ namespace Vallevan.Practices.CompositeUI.WorkItems
         {
             if (e.Control == m_MdiSmartPart)
             {
+                // The long-lived MdiClient lets go of this work item once its child is gone.
+                ((Control)sender).ControlRemoved -= Parent_ControlRemoved;
                 TerminateIfNotTerminated();
             }
         }

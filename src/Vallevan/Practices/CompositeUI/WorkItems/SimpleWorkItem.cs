@@ -12,7 +12,7 @@ namespace Vallevan.Practices.CompositeUI.WorkItems
         {
             // Stored in State before showing, so the form reads the new instance.
             this.Instance = permissionType;
-            this.FormDefinition.Show(mode);
+            this.Show(mode);
         }
 
         #endregion

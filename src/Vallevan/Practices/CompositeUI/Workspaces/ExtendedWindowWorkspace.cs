@@ -281,6 +281,11 @@ namespace Vallevan.Practices.CompositeUI.Workspaces {
             smartPart.Show();
             // In modal mode this call blocks until the form closes.
             ShowForm(form, smartPartInfo);
+            if (smartPartInfo.Modal && form is WindowForm) {
+                // A closed dialog is only hidden: it lets go of the smart part and is disposed.
+                form.Controls.Remove(smartPart);
+                form.Dispose();
+            }
         }
 
         protected override void OnHide(Control smartPart) {
