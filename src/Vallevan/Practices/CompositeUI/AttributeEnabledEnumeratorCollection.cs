@@ -32,7 +32,7 @@ namespace Vallevan.Practices.CompositeUI
         /// </summary>
         public IEnumerator GetEnumerator()
         {
-            return (IEnumerator)this;
+            return this;
         }
 
 		#endregion

@@ -31,7 +31,7 @@ namespace Vallevan.Practices.CompositeUI
         /// </summary>
         public IEnumerator GetEnumerator()
         {
-            return (IEnumerator)this;
+            return this;
         }
 
 		#endregion

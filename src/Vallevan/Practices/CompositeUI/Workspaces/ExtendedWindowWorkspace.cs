@@ -90,7 +90,7 @@ namespace Vallevan.Practices.CompositeUI.Workspaces {
                 {
                     smartPartInfo.WorkItem.UIExtensionSites.UnregisterSite(smartPartInfo.UICommandsSite);
                 }
-                smartPartInfo.WorkItem.UIExtensionSites.RegisterSite(smartPartInfo.UICommandsSite, (object)form.MenuEntrySite);
+                smartPartInfo.WorkItem.UIExtensionSites.RegisterSite(smartPartInfo.UICommandsSite, form.MenuEntrySite);
                 // UICommandDefinitionAdapterService must be set whenever WorkItem and
                 // UICommandsSite are set.
                 smartPartInfo.UICommandDefinitionAdapterService.AddElements(smartPartInfo.WorkItem, smartPartInfo.UICommandDefinitions, (Control) form);
@@ -150,7 +150,7 @@ namespace Vallevan.Practices.CompositeUI.Workspaces {
         /// they are.
         /// </summary>
         protected void SetWindowProperties(Form form, CompositeUI.ExtendedWindowSmartPartInfo info) {
-            form.Text = ((SmartPartInfo)info).Title;
+            form.Text = info.Title;
             form.Width = info.Width != 0 ? info.Width : form.Width;
             form.Height = info.Height != 0 ? info.Height : form.Height;
             form.ControlBox = info.ControlBox;
@@ -200,8 +200,8 @@ namespace Vallevan.Practices.CompositeUI.Workspaces {
         /// </summary>
         private void WindowFormActivated(object sender, WorkspaceEventArgs e) {
             if (fireActivatedFromForm) {
-                RaiseSmartPartActivated((object)e.SmartPart);
-                SetActiveSmartPart((object)e.SmartPart);
+                RaiseSmartPartActivated(e.SmartPart);
+                SetActiveSmartPart(e.SmartPart);
             }
         }
 
