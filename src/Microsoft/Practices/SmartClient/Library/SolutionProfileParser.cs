@@ -14,8 +14,7 @@ namespace Microsoft.Practices.SmartClient.Library {
             // get the solutionProfile (required wrapping element)
             SolutionProfile solutionProfile = XmlValidationHelper.DeserializeXml<SolutionProfile>(xml, "ModuleList.xsd", "http://www.deleastechnologies.com/ModuleList.xsd");
 
-            IModuleInfo[] ret = CreateModuleInfosFromSolutionConfig(solutionProfile);
-            return ret;
+            return CreateModuleInfosFromSolutionConfig(solutionProfile);
         }
 
         /// <summary>

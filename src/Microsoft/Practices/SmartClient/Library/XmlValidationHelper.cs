@@ -29,8 +29,7 @@ namespace Microsoft.Practices.SmartClient.Library {
             xsdStream.Dispose();
             settings.ValidationType = ValidationType.Schema;
             StringReader stringReader = new StringReader(xml);
-            XmlReader reader = XmlReader.Create(stringReader, settings);
-            return reader;
+            return XmlReader.Create(stringReader, settings);
         }
     }
 }

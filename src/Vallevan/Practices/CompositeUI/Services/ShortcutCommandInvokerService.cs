@@ -37,12 +37,10 @@ namespace Vallevan.Practices.CompositeUI.Services
                 foreach (System.Collections.Generic.KeyValuePair<string, Microsoft.Practices.CompositeUI.Commands.Command> commandPair in m_WorkItem.Commands)
                 {
                     ShortcutCommand shortCutCommand = commandPair.Value as ShortcutCommand;
-                    Keys? aux;
 
                     if (shortCutCommand != null)
                     {
-                        aux = shortCutCommand.ShortcutKeys;
-                        if (aux != null)
+                        if (shortCutCommand.ShortcutKeys != null)
                         {
                             if (shortCutCommand.ShortcutKeys == shortcutKey)
                             {

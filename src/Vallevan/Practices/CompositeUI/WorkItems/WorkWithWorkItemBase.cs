@@ -46,8 +46,6 @@ namespace Vallevan.Practices.CompositeUI.WorkItems
             Show(workspace,new SmartPartInfo(title,title));
         }
 
-        private DataRow m_CurrentRow;
-
         public DataRow CurrentRow
         {
             get
@@ -65,15 +63,14 @@ namespace Vallevan.Practices.CompositeUI.WorkItems
             }
             set
             {
-                m_CurrentRow = value;
                 if (this.DataSet == null)
                 {
                     // The first assigned row supplies the dataset, as in WorkWithControllerBase. A
                     // null value throws.
-                    this.DataSet = m_CurrentRow.Table.DataSet;
+                    this.DataSet = value.Table.DataSet;
                 }
-                this.DataTableName = m_CurrentRow.Table.TableName;
-                this.DataRowKey = DataSetUtil.GetKeyDictionary(m_CurrentRow);
+                this.DataTableName = value.Table.TableName;
+                this.DataRowKey = DataSetUtil.GetKeyDictionary(value);
             }
         }
 
