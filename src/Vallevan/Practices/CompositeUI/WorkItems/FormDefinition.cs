@@ -87,9 +87,9 @@ namespace Vallevan.Practices.CompositeUI.WorkItems
             smartPartInfo.Modal = modal;
             smartPartInfo.Title = m_FormTitle;
 
-            IModalViewService wms = m_WorkItem.Services.Get<IModalViewService>();
+            IModalViewService modalViewService = m_WorkItem.Services.Get<IModalViewService>();
 
-            smartPartInfo.View = wms.GetModalFormView(m_WorkItem);
+            smartPartInfo.View = modalViewService.GetModalFormView(m_WorkItem);
 
             m_WorkItem.Workspaces["window"].Show(m_Control, smartPartInfo);
             return smartPartInfo.DialogResult;

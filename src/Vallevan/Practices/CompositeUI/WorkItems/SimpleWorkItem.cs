@@ -8,10 +8,10 @@ namespace Vallevan.Practices.CompositeUI.WorkItems
     {
         #region Public Methods
 
-        public virtual void Show(TSimpleType permissionType, VallevanMode mode)
+        public virtual void Show(TSimpleType simpleType, VallevanMode mode)
         {
             // Stored in State before showing, so the form reads the new instance.
-            this.Instance = permissionType;
+            this.Instance = simpleType;
             this.Show(mode);
         }
 
