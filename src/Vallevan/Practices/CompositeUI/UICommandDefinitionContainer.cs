@@ -95,7 +95,7 @@ namespace Vallevan.Practices.CompositeUI
                 // The next definition goes after this one, so the group keeps its order.
                 position++;
             }
-            // The source enumerable is recorded here but never read in the shown code.
+            // The source enumerable is recorded here but never read.
             m_EnumerableList.Add(uiCommandDefinitionEnumerable);
         }
 

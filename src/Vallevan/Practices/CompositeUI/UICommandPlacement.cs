@@ -1,7 +1,7 @@
 namespace Vallevan.Practices.CompositeUI
 {
 	/// <summary>
-	/// Where a command appears. UICommandDefinition.Placement holds this value.
+	/// Where a command appears. UICommandDefinitionElement.Placement holds this value.
 	/// </summary>
 	public enum UICommandPlacement
 	{
