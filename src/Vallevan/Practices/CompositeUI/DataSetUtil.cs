@@ -244,18 +244,18 @@ namespace Vallevan.Practices.CompositeUI
                 {
                     object addColumnName = row.Table.Columns[columnName].ExtendedProperties["AddColumnName"];
                     string addColumn = addColumnName == null ? columnName : addColumnName.ToString();
-                    foreach (DataColumn foreigColumn in foreignKeys.Table.Columns)
+                    foreach (DataColumn foreignColumn in foreignKeys.Table.Columns)
                     {
-                        object forAddColumnName = foreigColumn.ExtendedProperties["AddColumnName"];
-                        string forAddColumn = forAddColumnName == null ? foreigColumn.ColumnName : forAddColumnName.ToString();
-                        if (foreigColumn.ColumnName == columnName || foreigColumn.ColumnName == addColumn || forAddColumn == columnName)
+                        object forAddColumnName = foreignColumn.ExtendedProperties["AddColumnName"];
+                        string forAddColumn = forAddColumnName == null ? foreignColumn.ColumnName : forAddColumnName.ToString();
+                        if (foreignColumn.ColumnName == columnName || foreignColumn.ColumnName == addColumn || forAddColumn == columnName)
                         {
                             // A DBNull source leaves the target value alone and keeps searching
                             // the other foreign columns. A non-null match copies the value and
                             // stops the search for that column.
-                            if (foreignKeys[foreigColumn] != System.DBNull.Value)
+                            if (foreignKeys[foreignColumn] != System.DBNull.Value)
                             {
-                                row[columnName] = foreignKeys[foreigColumn];
+                                row[columnName] = foreignKeys[foreignColumn];
                                 returnList.Add(columnName);
                                 break;
                             }
@@ -278,10 +278,10 @@ namespace Vallevan.Practices.CompositeUI
             DataTable rootTable = GetRootTable(dsCopy);
             DataRow rootRow = rootTable.Rows[0];
             DataTable rootToTable = GetRootTable(dsTo);
-            bool exitsRow = rootToTable.Rows.Count > 0;
+            bool existsRow = rootToTable.Rows.Count > 0;
             // The first existing root row in dsTo is reused, so repeated calls overwrite that row
             // rather than add a new one.
-            DataRow rootToRow = exitsRow ? rootToTable.Rows[0] : AddEmptyRow(rootToTable);
+            DataRow rootToRow = existsRow ? rootToTable.Rows[0] : AddEmptyRow(rootToTable);
             
             ArrayList rootKeys = new ArrayList();
             // agrego la primary del root table

@@ -20,7 +20,7 @@ namespace Vallevan.Practices.CompositeUI.WorkItems
         private ISimpleUserControl m_Control;
         private WorkItem m_WorkItem;
         private IUICommandDefinitionAdapterService m_MenuEntryAdapterService;
-        private bool m_Intialized;
+        private bool m_Initialized;
 
 
         public SimpleFormDefinition(WorkItem workItem, ISimpleUserControl control)
@@ -48,7 +48,7 @@ namespace Vallevan.Practices.CompositeUI.WorkItems
         {
             // Setup runs only once per instance, so a second Show skips adding the control and
             // configuring its smart part info again.
-            if (!m_Intialized)
+            if (!m_Initialized)
             {
                 m_WorkItem.Items.Add(m_Control.Control);
                 m_Control.Initialize(mode);
@@ -62,7 +62,7 @@ namespace Vallevan.Practices.CompositeUI.WorkItems
                 smartPartInfo.UICommandDefinitionAdapterService = m_MenuEntryAdapterService;
                 smartPartInfo.WorkItem = m_WorkItem;
                 smartPartInfo.View = m_WorkItem.Services.Get<IModalViewService>().GetModalFormView(m_WorkItem);
-                m_Intialized = true;
+                m_Initialized = true;
             }
 
             m_WorkItem.Workspaces["window"].Show(m_Control.Control);
